@@ -53,7 +53,6 @@ namespace PortAPILib {
         private  IConnectionPoint m_ConnectionPoint;
         
         private  void Init() {
-            IConnectionPoint connectionPoint = default(IConnectionPoint);
             // Guid(byte[]) reads the first three fields little-endian, so these bytes are not in
             // the order of the usual text form. The IID must name the interface the sink helper
             // implements, or Advise has nothing to call.
@@ -76,8 +75,7 @@ namespace PortAPILib {
                         (byte)123});
             // If this throws, m_ConnectionPoint and the list stay null and the next add retries
             // Init.
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_IComPortEvents, out connectionPoint);
-            this.m_ConnectionPoint = ((IConnectionPoint)(connectionPoint));
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_IComPortEvents, out this.m_ConnectionPoint);
             // The list and the connection point are set together here and cleared together in
             // remove.
             this.m_aEventSinkHelpers = new ArrayList();
@@ -249,7 +247,6 @@ namespace PortAPILib {
         private  IConnectionPoint m_ConnectionPoint;
         
         private  void Init() {
-            IConnectionPoint connectionPoint = default(IConnectionPoint);
             // Same byte order rule as the other IIDs: the first three fields are read
             // little-endian.
             Guid _IID_ISiDeviceEvents = new Guid(new byte[] {
@@ -269,8 +266,7 @@ namespace PortAPILib {
                         (byte)62,
                         (byte)233,
                         (byte)240});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_ISiDeviceEvents, out connectionPoint);
-            this.m_ConnectionPoint = ((IConnectionPoint)(connectionPoint));
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_ISiDeviceEvents, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new ArrayList();
         }
         
@@ -636,7 +632,6 @@ namespace PortAPILib {
         private  IConnectionPoint m_ConnectionPoint;
         
         private  void Init() {
-            IConnectionPoint connectionPoint = default(IConnectionPoint);
             // Same byte order rule: the first three fields are read little-endian.
             Guid _IID_ISiLoaderEvents = new Guid(new byte[] {
                         (byte)250,
@@ -655,8 +650,7 @@ namespace PortAPILib {
                         (byte)80,
                         (byte)73,
                         (byte)154});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_ISiLoaderEvents, out connectionPoint);
-            this.m_ConnectionPoint = ((IConnectionPoint)(connectionPoint));
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_ISiLoaderEvents, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new ArrayList();
         }
         
@@ -761,7 +755,6 @@ namespace PortAPILib {
         private  IConnectionPoint m_ConnectionPoint;
         
         private  void Init() {
-            IConnectionPoint connectionPoint = default(IConnectionPoint);
             // Same byte order rule: the first three fields are read little-endian.
             Guid _IID_IELM327Events = new Guid(new byte[] {
                         (byte)139,
@@ -780,8 +773,7 @@ namespace PortAPILib {
                         (byte)220,
                         (byte)52,
                         (byte)119});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_IELM327Events, out connectionPoint);
-            this.m_ConnectionPoint = ((IConnectionPoint)(connectionPoint));
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_IELM327Events, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new ArrayList();
         }
         
@@ -885,7 +877,6 @@ namespace PortAPILib {
         private  IConnectionPoint m_ConnectionPoint;
         
         private  void Init() {
-            IConnectionPoint connectionPoint = default(IConnectionPoint);
             // Same byte order rule: the first three fields are read little-endian.
             Guid _IID_I1WireEvents = new Guid(new byte[] {
                         (byte)102,
@@ -904,8 +895,7 @@ namespace PortAPILib {
                         (byte)100,
                         (byte)224,
                         (byte)102});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_I1WireEvents, out connectionPoint);
-            this.m_ConnectionPoint = ((IConnectionPoint)(connectionPoint));
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref _IID_I1WireEvents, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new ArrayList();
         }
         
