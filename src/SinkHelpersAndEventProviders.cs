@@ -83,7 +83,6 @@ namespace PortAPILib {
         
         public  void add_OnDataReceived(_IComPortEvents_OnDataReceivedEventHandler handler) {
             _IComPortEvents_SinkHelper sinkHelper = default(_IComPortEvents_SinkHelper);
-            int dwCookie = default(int);
             bool lockTaken = default(bool);
             try {
                 // Add and remove both lock the provider itself, so the list and the connection
@@ -98,11 +97,9 @@ namespace PortAPILib {
                 // Every add gets its own sink and its own Advise, so each handler is a separate
                 // connection. A handler added twice is called twice per event.
                 sinkHelper = new _IComPortEvents_SinkHelper();
-                dwCookie = 0;
                 // If Advise throws, the sink is never listed, and the finally block still releases
                 // the lock.
-                this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-                sinkHelper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 // The delegate is set only after Advise returns. A callback delivered in between
                 // finds it null and is dropped by the sink's check.
                 sinkHelper.m_OnDataReceivedDelegate = handler;
@@ -272,7 +269,6 @@ namespace PortAPILib {
         
         public  void add_OnDeviceArrival(_ISiDeviceEvents_OnDeviceArrivalEventHandler handler) {
             _ISiDeviceEvents_SinkHelper sinkHelper = default(_ISiDeviceEvents_SinkHelper);
-            int dwCookie = default(int);
             bool lockTaken = default(bool);
             try {
                 Monitor.Enter(this, ref lockTaken);
@@ -282,9 +278,7 @@ namespace PortAPILib {
                     this.Init();
                 }
                 sinkHelper = new _ISiDeviceEvents_SinkHelper();
-                dwCookie = 0;
-                this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-                sinkHelper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 // Only the arrival delegate is set, so this sink forwards arrivals and ignores the
                 // other events COM sends it.
                 sinkHelper.m_OnDeviceArrivalDelegate = handler;
@@ -338,7 +332,6 @@ namespace PortAPILib {
         
         public  void add_OnDeviceRemoved(_ISiDeviceEvents_OnDeviceRemovedEventHandler handler) {
             _ISiDeviceEvents_SinkHelper sinkHelper = default(_ISiDeviceEvents_SinkHelper);
-            int dwCookie = default(int);
             bool lockTaken = default(bool);
             try {
                 Monitor.Enter(this, ref lockTaken);
@@ -346,9 +339,7 @@ namespace PortAPILib {
                     this.Init();
                 }
                 sinkHelper = new _ISiDeviceEvents_SinkHelper();
-                dwCookie = 0;
-                this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-                sinkHelper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 // Only the removal delegate is set on this sink; the other four callbacks reach it
                 // and are ignored.
                 sinkHelper.m_OnDeviceRemovedDelegate = handler;
@@ -401,7 +392,6 @@ namespace PortAPILib {
         
         public  void add_OnOpenedDeviceRemoved(_ISiDeviceEvents_OnOpenedDeviceRemovedEventHandler handler) {
             _ISiDeviceEvents_SinkHelper sinkHelper = default(_ISiDeviceEvents_SinkHelper);
-            int dwCookie = default(int);
             bool lockTaken = default(bool);
             try {
                 Monitor.Enter(this, ref lockTaken);
@@ -409,9 +399,7 @@ namespace PortAPILib {
                     this.Init();
                 }
                 sinkHelper = new _ISiDeviceEvents_SinkHelper();
-                dwCookie = 0;
-                this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-                sinkHelper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 // Only this delegate is set, so the sink ignores the other four callbacks it
                 // receives.
                 sinkHelper.m_OnOpenedDeviceRemovedDelegate = handler;
@@ -464,7 +452,6 @@ namespace PortAPILib {
         
         public  void add_OnOpenedDeviceArrival(_ISiDeviceEvents_OnOpenedDeviceArrivalEventHandler handler) {
             _ISiDeviceEvents_SinkHelper sinkHelper = default(_ISiDeviceEvents_SinkHelper);
-            int dwCookie = default(int);
             bool lockTaken = default(bool);
             try {
                 Monitor.Enter(this, ref lockTaken);
@@ -472,9 +459,7 @@ namespace PortAPILib {
                     this.Init();
                 }
                 sinkHelper = new _ISiDeviceEvents_SinkHelper();
-                dwCookie = 0;
-                this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-                sinkHelper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 // Only this delegate is set, so the sink ignores the other four callbacks it
                 // receives.
                 sinkHelper.m_OnOpenedDeviceArrivalDelegate = handler;
@@ -527,7 +512,6 @@ namespace PortAPILib {
         
         public  void add_OnUploadFirmware(_ISiDeviceEvents_OnUploadFirmwareEventHandler handler) {
             _ISiDeviceEvents_SinkHelper sinkHelper = default(_ISiDeviceEvents_SinkHelper);
-            int dwCookie = default(int);
             bool lockTaken = default(bool);
             try {
                 Monitor.Enter(this, ref lockTaken);
@@ -535,9 +519,7 @@ namespace PortAPILib {
                     this.Init();
                 }
                 sinkHelper = new _ISiDeviceEvents_SinkHelper();
-                dwCookie = 0;
-                this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-                sinkHelper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 // Only this delegate is set. Progress callbacks are forwarded as received, with no
                 // range check on the percent.
                 sinkHelper.m_OnUploadFirmwareDelegate = handler;
@@ -656,7 +638,6 @@ namespace PortAPILib {
         
         public  void add_OnChangeProgress(_ISiLoaderEvents_OnChangeProgressEventHandler handler) {
             _ISiLoaderEvents_SinkHelper sinkHelper = default(_ISiLoaderEvents_SinkHelper);
-            int dwCookie = default(int);
             bool lockTaken = default(bool);
             try {
                 Monitor.Enter(this, ref lockTaken);
@@ -664,11 +645,9 @@ namespace PortAPILib {
                     this.Init();
                 }
                 sinkHelper = new _ISiLoaderEvents_SinkHelper();
-                dwCookie = 0;
                 // Each add makes its own connection, so the same handler added twice sees each
                 // progress update twice.
-                this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-                sinkHelper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnChangeProgressDelegate = handler;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -779,7 +758,6 @@ namespace PortAPILib {
         
         public  void add_OnMonitorDataReceived(_IELM327Events_OnMonitorDataReceivedEventHandler handler) {
             _IELM327Events_SinkHelper sinkHelper = default(_IELM327Events_SinkHelper);
-            int dwCookie = default(int);
             bool lockTaken = default(bool);
             try {
                 Monitor.Enter(this, ref lockTaken);
@@ -787,10 +765,8 @@ namespace PortAPILib {
                     this.Init();
                 }
                 sinkHelper = new _IELM327Events_SinkHelper();
-                dwCookie = 0;
                 // If Advise throws, nothing is listed and the lock is still released.
-                this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-                sinkHelper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnMonitorDataReceivedDelegate = handler;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -901,7 +877,6 @@ namespace PortAPILib {
         
         public  void add_OnDevicePresent(_I1WireEvents_OnDevicePresentEventHandler handler) {
             _I1WireEvents_SinkHelper sinkHelper = default(_I1WireEvents_SinkHelper);
-            int dwCookie = default(int);
             bool lockTaken = default(bool);
             try {
                 Monitor.Enter(this, ref lockTaken);
@@ -909,11 +884,9 @@ namespace PortAPILib {
                     this.Init();
                 }
                 sinkHelper = new _I1WireEvents_SinkHelper();
-                dwCookie = 0;
                 // Each add makes its own connection, so a duplicate handler is called once per
                 // subscription.
-                this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-                sinkHelper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnDevicePresentDelegate = handler;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
