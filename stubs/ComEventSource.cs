@@ -8,6 +8,7 @@ namespace Stubs {
     using  System.Collections.Generic;
     using  System.Reflection;
     using  System.Runtime.InteropServices;
+    using  System.Runtime.InteropServices.ComTypes;
     
     /// <summary>
     /// One server object (IUnknown and IConnectionPointContainer) with one connection point
@@ -27,9 +28,9 @@ namespace Stubs {
         
         private static readonly Guid IID_IUnknown = new Guid("00000000-0000-0000-C000-000000000046");
         
-        private static readonly Guid IID_IConnectionPointContainer = new Guid("B196B284-BAB4-101A-B69C-00AA00341D07");
+        private static readonly Guid IID_IConnectionPointContainer = typeof(IConnectionPointContainer).GUID;
         
-        private static readonly Guid IID_IConnectionPoint = new Guid("B196B286-BAB4-101A-B69C-00AA00341D07");
+        private static readonly Guid IID_IConnectionPoint = typeof(IConnectionPoint).GUID;
         
         /// <summary>
         /// The vtables' delegates, and with them each source, are never let go: a wrapper's
